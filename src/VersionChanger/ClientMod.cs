@@ -1,0 +1,7 @@
+namespace Elvelor.Terminal.VersionChanger
+{
+    public class ClientMod
+    {
+        public int Id { get; set; }
+    }
+}

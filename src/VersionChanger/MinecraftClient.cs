@@ -1,0 +1,7 @@
+namespace Elvelor.Terminal.VersionChanger
+{
+    public class MinecraftClient
+    {
+        public int Id { get; set; }
+    }
+}
