@@ -36,7 +36,11 @@ namespace Elvelor.Terminal
 
         private void LogOutcome(string job, bool success)
         {
-            this.Dispatcher.RunInGuiThread(() => Log(job + (success ? " done." : " failed.")), DispatcherPriority.Normal);
+            this.Dispatcher.RunInGuiThread(() =>
+            {
+                pbProgress.IsIndeterminate = false;
+                Log(job + (success ? " done." : " failed."));
+            }, DispatcherPriority.Normal);
         }
 
         /// <summary>

@@ -19,10 +19,8 @@ namespace Elvelor.Terminal.Common
             {
                 return;
             }
-            using (var player = new SoundPlayer(type == SoundType.Delete ? Properties.Resources.fizz : Properties.Resources.hurt))
-            {
-                player.Play();
-            }
+            // Play returns at once and the sound goes on, so the player is not disposed here.
+            new SoundPlayer(type == SoundType.Delete ? Properties.Resources.fizz : Properties.Resources.hurt).Play();
         }
     }
 }
