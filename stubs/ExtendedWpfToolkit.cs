@@ -28,11 +28,6 @@ namespace Xceed.Wpf.Toolkit
             get { return (SelectedItem as ComboBoxItem)?.Tag as Color?; }
             set
             {
-                if (value == null)
-                {
-                    SelectedItem = null;
-                    return;
-                }
                 SelectedItem = Items.OfType<ComboBoxItem>().FirstOrDefault(item => (Color)item.Tag == value.Value)
                     ?? AddColor(value.Value.ToString(), value.Value);
             }
