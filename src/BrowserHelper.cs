@@ -34,7 +34,7 @@ namespace Elvelor.Terminal
                     //get rid of everything after the ".exe"
                     browser = browser.Substring(0, browser.LastIndexOf(".exe") + 4);
                     //remove the quote off the front
-                    browser = browser.Substring(1);
+                    browser = browser.TrimStart('"');
                 }
 
             }

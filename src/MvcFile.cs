@@ -51,7 +51,16 @@ namespace Elvelor.Terminal
             Directory.CreateDirectory(workingDir);
 
             // Unzip everything and load content information-
-            using (ZipFile zip = ZipFile.Read(fileName))
+            ZipFile zip;
+            try
+            {
+                zip = ZipFile.Read(fileName);
+            }
+            catch
+            {
+                return false;
+            }
+            using (zip)
             {
                 zip.ParallelDeflateThreshold = -1;
                 zip.ExtractProgress += (sender, e) =>
@@ -118,7 +127,7 @@ namespace Elvelor.Terminal
                 {
                     // Sets contentInformation only on a match. A failed check leaves the earlier
                     // value.
-                    contentInformation = cc[1].Split(',');
+                    contentInformation = cc[1].Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
                     return true;
                 }
                 else

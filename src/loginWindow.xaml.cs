@@ -57,7 +57,7 @@ namespace Elvelor.Terminal
                 // Neither checkbox is three-state, so IsChecked is true or false and the cast
                 // holds.
                 Elvelor.Terminal.Properties.Settings.Default.savepassword = (bool)this.cbSavePassword.IsChecked;
-                Elvelor.Terminal.Properties.Settings.Default.lastbncpassword = this.cbSaveBncPassword.IsChecked == true ? BncPassword : "";
+                Elvelor.Terminal.Properties.Settings.Default.lastbncpassword = this.cbSaveBncPassword.IsChecked == true ? this.txBncPassword.Password : "";
                 Elvelor.Terminal.Properties.Settings.Default.savebncpassword = (bool)this.cbSaveBncPassword.IsChecked;
                 Elvelor.Terminal.Properties.Settings.Default.usebnc = mUseBouncer;
                 Elvelor.Terminal.Properties.Settings.Default.Save();
@@ -131,13 +131,13 @@ namespace Elvelor.Terminal
             {
                 mUseBouncer = false;
                 spBouncerLogin.Visibility = System.Windows.Visibility.Collapsed;
-                this.BeginAnimation(Window.HeightProperty, new DoubleAnimation(Height - 200, new Duration(TimeSpan.FromMilliseconds(200))));
+                this.BeginAnimation(Window.HeightProperty, new DoubleAnimation((double)GetAnimationBaseValue(HeightProperty), new Duration(TimeSpan.FromMilliseconds(200))));
             }
             else
             {
                 mUseBouncer = true;
                 spBouncerLogin.Visibility = System.Windows.Visibility.Visible;
-                this.BeginAnimation(Window.HeightProperty, new DoubleAnimation(Height + 200, new Duration(TimeSpan.FromMilliseconds(200))));
+                this.BeginAnimation(Window.HeightProperty, new DoubleAnimation((double)GetAnimationBaseValue(HeightProperty) + 200, new Duration(TimeSpan.FromMilliseconds(200))));
                 
             }
         }

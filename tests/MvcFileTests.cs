@@ -104,8 +104,12 @@ namespace Elvelor.Terminal.Tests
         }
 
         [Fact]
-        public void ExtractRefusesAnEntryOutsideTheWorkingFolder()
+        public void ExtractRefusesAFileThatIsNotAZipOrEscapesTheWorkingFolder()
         {
+            string notZip = Path.Combine(mTemp, "notzip.mvc");
+            File.WriteAllText(notZip, "not a zip archive");
+            Assert.False(new MinecraftBackup(notZip).Extract());
+
             string file = Path.Combine(mTemp, "escape.mvc");
             using (var zip = ZipFile.Open(file, ZipArchiveMode.Create))
             {

@@ -18,7 +18,7 @@ namespace Elvelor.Terminal.Common
                 StringBuilder md5file = new StringBuilder();
                 using (var md5 = MD5.Create())
                 {
-                    using (var fs = System.IO.File.Open(filename, FileMode.Open))
+                    using (var fs = System.IO.File.Open(filename, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
                     {
                         foreach (var b in md5.ComputeHash(fs))
                         {
