@@ -9,7 +9,7 @@ namespace Elvelor.Terminal.VersionChanger
         {
             // Values outside 0 to 10 become category 0, so an int converted implicitly is always a
             // valid index for the category_ translation keys.
-            if (i >= 0 && i < 11)
+            if (i >= 0 && i < CategoryCount)
                 mCategory = i;
             else
                 mCategory = 0;
