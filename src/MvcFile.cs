@@ -119,15 +119,15 @@ namespace Elvelor.Terminal
             // archive path.
             if (File.Exists(workingDir + Path.DirectorySeparatorChar + "content"))
             {
-                string[] cc = File.ReadAllText(workingDir + Path.DirectorySeparatorChar + "content").Split(';');
+                string[] contentParts = File.ReadAllText(workingDir + Path.DirectorySeparatorChar + "content").Split(';');
 
                 // The type check keeps a modpack from being restored as a backup and the other way
                 // round.
-                if (cc[0] == contentType)
+                if (contentParts[0] == contentType)
                 {
                     // Sets contentInformation only on a match. A failed check leaves the earlier
                     // value.
-                    contentInformation = cc[1].Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
+                    contentInformation = contentParts[1].Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
                     return true;
                 }
                 else
