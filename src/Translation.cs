@@ -27,24 +27,24 @@ namespace Elvelor.Terminal
                 // Moving the fallback dictionary to the end of the merged list puts it ahead of
                 // earlier entries, and the requested dictionary is moved after it so its keys win
                 // over the fallback's.
-                var dictFirst = currentDictionaries.FirstOrDefault(d => d.Source.OriginalString == fallbackCulture);
-                if (dictFirst != null)
+                var fallbackDictionary = currentDictionaries.FirstOrDefault(d => d.Source.OriginalString == fallbackCulture);
+                if (fallbackDictionary != null)
                 {
                     // Make sure the requested culture overwrites
                     // any translations previously defined in
                     // the fallback culture.
-                    Application.Current.Resources.MergedDictionaries.Remove(dictFirst);
-                    Application.Current.Resources.MergedDictionaries.Add(dictFirst);
+                    Application.Current.Resources.MergedDictionaries.Remove(fallbackDictionary);
+                    Application.Current.Resources.MergedDictionaries.Add(fallbackDictionary);
                 }
                 string requestedCulture = $"translations/{value}.xaml";
-                var dictSecond = currentDictionaries.FirstOrDefault(d => d.Source.OriginalString == requestedCulture);
+                var requestedDictionary = currentDictionaries.FirstOrDefault(d => d.Source.OriginalString == requestedCulture);
                 // An unknown language is stored as the fallback, so the saved setting never names
                 // a dictionary that is not loaded.
-                if (dictSecond == null)
+                if (requestedDictionary == null)
                 {
                     // Language does not exist. Use the fallback language instead.
                     requestedCulture = $"translations/{FallbackLanguage}.xaml";
-                    dictSecond = currentDictionaries.FirstOrDefault(d => d.Source.OriginalString == requestedCulture);
+                    requestedDictionary = currentDictionaries.FirstOrDefault(d => d.Source.OriginalString == requestedCulture);
                     lock (Properties.Settings.Default)
                     {
                         Properties.Settings.Default.language = FallbackLanguage;
@@ -63,10 +63,10 @@ namespace Elvelor.Terminal
                 }
                 // If even the fallback dictionary is not loaded, nothing is reordered and only the
                 // setting changes.
-                if (dictSecond != null)
+                if (requestedDictionary != null)
                 {
-                    Application.Current.Resources.MergedDictionaries.Remove(dictSecond);
-                    Application.Current.Resources.MergedDictionaries.Add(dictSecond);
+                    Application.Current.Resources.MergedDictionaries.Remove(requestedDictionary);
+                    Application.Current.Resources.MergedDictionaries.Add(requestedDictionary);
                 }
             }
         }
